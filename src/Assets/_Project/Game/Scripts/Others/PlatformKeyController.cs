@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class PlatformKeyController : MonoBehaviour
+{
+    
+    public WallController platformController;
+
+    private float animateDelay;
+
+    private SpriteRenderer spriteRenderer;
+    private Sprite[] sprites;
+    private int spriteId = 0;
+
+    void OnTriggerEnter2D(Collider2D collider)
+    {
+        GameObject gameobject = collider.gameObject;
+        
+        if (gameobject.tag.Equals("Box"))
+        {
+            platformController.Open();
+            spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 0f);
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D collider)
+    {
+        GameObject gameobject = collider.gameObject;
+        
+        if (gameobject.tag.Equals("Box"))
+        {
+            platformController.Close();
+            spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 1f);
+        }
+    }
+
+    private void Start()
+    {
+        spriteRenderer = GetComponent<SpriteRenderer>();
+        sprites = Resources.LoadAll<Sprite>("Sprites/doorKey");
+    }
+    
+    private void Update()
+    {
+        float deltaTime = Time.deltaTime;
+        
+        animateDelay += deltaTime;
+        if(animateDelay > 0) {
+            animateDelay = 0;
+
+            spriteRenderer.sprite = sprites[spriteId];
+            
+            if (spriteId == sprites.Length-1)
+            {
+                spriteId = 0;
+            }
+            else
+            {
+                spriteId++;
+            }
+        }
+    }
+    
+}
