@@ -176,15 +176,13 @@ public class WaitForSeconds
 public class Camera : Component
 {
     public float orthographicSize = 5;
-    public int pixelWidth => 800;
-    public int pixelHeight => 600;
     public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
-    public Vector3 ScreenToViewportPoint(Vector3 point) => new(point.x / pixelWidth, point.y / pixelHeight, point.z);
+    public Vector3 ScreenToViewportPoint(Vector3 point) => new(point.x / 800, point.y / 600, point.z); // an 800 by 600 screen
 
     public Vector3 WorldToViewportPoint(Vector3 point)
     {
         var (center, height) = (transform.position, 2 * orthographicSize);
-        return new((point.x - center.x) / (height * pixelWidth / pixelHeight) + 0.5f, (point.y - center.y) / height + 0.5f, point.z - center.z);
+        return new((point.x - center.x) / (height * 800 / 600) + 0.5f, (point.y - center.y) / height + 0.5f, point.z - center.z);
     }
 }
 
