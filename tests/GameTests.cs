@@ -129,6 +129,8 @@ public class GameTests
         Assert.Equal((1, 0f, true), (Program.Waves(), fill.fillAmount, power.ChargedPower > 2));
         Run("wait 0.7");
         Assert.Equal((4, 0f), (Program.Waves(), power.ChargedPower));
+        Run("press", "wait 0.3", "release");
+        Assert.Equal(0f, power.ChargedPower);
     }
 
     [Fact]

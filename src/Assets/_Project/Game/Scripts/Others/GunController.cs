@@ -146,6 +146,7 @@ public class GunController : MonoBehaviour {
         powerFill.fillAmount = 0;
         GetCharacter.Power.IsCharging = false;
         wavesRemaining = (int) (GetCharacter.Power.ChargedPower*2);
+        if (wavesRemaining <= 0) EndWave();
     }
 
     void EndWave()
