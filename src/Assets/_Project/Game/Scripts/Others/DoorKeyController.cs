@@ -12,9 +12,7 @@ public class DoorKeyController : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collider)
     {
-        GameObject gameobject = collider.gameObject;
-        
-        if (gameobject.tag.Equals("Box"))
+        if (collider.gameObject.tag.Equals("Box"))
         {
             wallController.Open();
             spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 0f);
@@ -23,9 +21,7 @@ public class DoorKeyController : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collider)
     {
-        GameObject gameobject = collider.gameObject;
-        
-        if (gameobject.tag.Equals("Box"))
+        if (collider.gameObject.tag.Equals("Box"))
         {
             wallController.Close();
             spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 1f);
@@ -40,9 +36,7 @@ public class DoorKeyController : MonoBehaviour
     
     private void Update()
     {
-        float deltaTime = Time.deltaTime;
-        
-        animateDelay += deltaTime;
+        animateDelay += Time.deltaTime;
         if(animateDelay > 0) {
             animateDelay = 0;
 

@@ -13,9 +13,7 @@ public class PlatformKeyController : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collider)
     {
-        GameObject gameobject = collider.gameObject;
-        
-        if (gameobject.tag.Equals("Box"))
+        if (collider.gameObject.tag.Equals("Box"))
         {
             platformController.Open();
             spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 0f);
@@ -24,9 +22,7 @@ public class PlatformKeyController : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collider)
     {
-        GameObject gameobject = collider.gameObject;
-        
-        if (gameobject.tag.Equals("Box"))
+        if (collider.gameObject.tag.Equals("Box"))
         {
             platformController.Close();
             spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 1f);
@@ -41,9 +37,7 @@ public class PlatformKeyController : MonoBehaviour
     
     private void Update()
     {
-        float deltaTime = Time.deltaTime;
-        
-        animateDelay += deltaTime;
+        animateDelay += Time.deltaTime;
         if(animateDelay > 0) {
             animateDelay = 0;
 
