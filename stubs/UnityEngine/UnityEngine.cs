@@ -55,6 +55,7 @@ public struct Color
 
 public static class Mathf
 {
+    public const float Rad2Deg = 57.29578f;
     public static float Atan2(float y, float x) => MathF.Atan2(y, x);
     public static float Abs(float f) => Math.Abs(f);
     public static int RoundToInt(float f) => (int)Math.Round(f);

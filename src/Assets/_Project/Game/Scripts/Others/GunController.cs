@@ -26,7 +26,7 @@ public class GunController : MonoBehaviour {
 
     float GetAngleBetweenTwoPoints(Vector3 a, Vector3 b)
     {
-        return Mathf.Atan2(a.y - b.y, a.x - b.x) * 57.2957795f - 180.0f;
+        return Mathf.Atan2(a.y - b.y, a.x - b.x) * Mathf.Rad2Deg - 180.0f;
     }
     
     private float GetPowerFill {
@@ -167,6 +167,6 @@ public class GunController : MonoBehaviour {
             rotation *= Quaternion.Euler(0,0,180);
         }
         
-        waveManager.CreateWave((Vector2)waveSpawnTransform.position, rotation);
+        waveManager.CreateWave(waveSpawnTransform.position, rotation);
     }
 }
