@@ -11,7 +11,7 @@ public class WaveManager
 
     public WaveManager()
     {
-        var waveObject  = new GameObject("pool");
+        var poolObject  = new GameObject("pool");
         pool            = new List<GameObject>();
         for (var i = 0; i < poolAmount; i++)
         {
@@ -20,7 +20,7 @@ public class WaveManager
             waveCollider.isTrigger  = true;
             waveCollider.offset     = new Vector2(-2.1f, 0);
             waveCollider.size       = new Vector2(4, 4);
-            wave.transform.SetParent(waveObject.transform);
+            wave.transform.SetParent(poolObject.transform);
             wave.SetActive(false);
             pool.Add(wave);
         }
