@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job: the rules on their own or on an empty scene, the level through the example's scenes and commands.
+// The rules on their own or on an empty scene, the level through the example's scenes and commands.
 public class GameTests
 {
     public GameTests()
